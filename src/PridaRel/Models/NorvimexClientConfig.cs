@@ -1,0 +1,8 @@
+namespace PridaRel.Models
+{
+    public class NorvimexClientConfig : INorvimexClientConfig
+    {
+        public string AccessToken { get; set; }
+        public string ApiUrl { get; set; }
+    }
+}

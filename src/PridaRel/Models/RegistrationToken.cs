@@ -1,0 +1,6 @@
+namespace PridaRel.Models
+{
+    public class RegistrationToken : Error
+    {
+    }
+}
