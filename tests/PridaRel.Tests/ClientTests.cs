@@ -49,9 +49,8 @@ namespace PridaRel.Tests
             return new RegisterClient(Log.Logger, this.StubUrl + "/connect").Connect(registrationToken, terminalId);
         }
 
-        private DeliveryClient ConnectDeliveryClient()
+        private DeliveryClient CreateDeliveryClient(ConnectResponseData data)
         {
-            var data = this.Connect(RegistrationToken, "terminal-1").Data;
             return new DeliveryClient(new NorvimexClientConfig { AccessToken = data.AccessToken, ApiUrl = data.ApiUrl });
         }
 
@@ -82,7 +81,7 @@ namespace PridaRel.Tests
         [Fact]
         public void GetDeliveryCalcIdGivesCheckinId()
         {
-            var deliveryClient = this.ConnectDeliveryClient();
+            var deliveryClient = this.CreateDeliveryClient(this.Connect(RegistrationToken, "terminal-1").Data);
 
             Assert.Equal(101, deliveryClient.GetDeliveryCalcId(Guid.Parse(IikoId)));
             Assert.Equal(202, deliveryClient.GetDeliveryCalcId("2"));
@@ -96,14 +95,14 @@ namespace PridaRel.Tests
             Assert.Null(noToken.GetDeliveryCalcId("2"));
             Assert.IsType<UnauthorizedAccessException>(this.LogEvents.First().Exception);
 
-            Assert.Null(this.ConnectDeliveryClient().GetDeliveryCalcId("999"));
+            Assert.Null(this.CreateDeliveryClient(this.Connect(RegistrationToken, "terminal-1").Data).GetDeliveryCalcId("999"));
         }
 
         [Fact]
         public void GetDeliveryCalcIdLogHidesAccessToken()
         {
             var data = this.Connect(RegistrationToken, "terminal-1").Data;
-            new DeliveryClient(new NorvimexClientConfig { AccessToken = data.AccessToken, ApiUrl = data.ApiUrl }).GetDeliveryCalcId("2");
+            this.CreateDeliveryClient(data).GetDeliveryCalcId("2");
 
             var log = string.Join("\n", this.LogEvents.Select(logEvent => logEvent.RenderMessage()));
             Assert.Contains("\"Authorization\": \"***\"", log);
