@@ -15,7 +15,7 @@ namespace PridaRel.Extensions
                 {
                     request.Resource,
                     Parameters = request.Parameters?.Where(i => i.Type == ParameterType.GetOrPost).ToDictionary(item => item.Name, item => item.Value),
-                    Headers = request.Parameters?.Where(i => i.Type == ParameterType.HttpHeader).ToDictionary(item => item.Name, item => string.Equals(item.Name, "Authorization", StringComparison.OrdinalIgnoreCase) ? (object)"***" : item.Value)
+                    Headers = request.Parameters?.Where(i => i.Type == ParameterType.HttpHeader).ToDictionary(item => item.Name, item => string.Equals(item.Name, "Authorization", StringComparison.OrdinalIgnoreCase) ? "***" : item.Value)
                 };
 
                 var responseInfo = new
